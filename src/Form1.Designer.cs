@@ -133,6 +133,23 @@ namespace NFC_Master_WiFi_NFC_Writer
 			this.TransferAPDU[2] = 0;
 			this.TransferAPDU[3] = checked((byte)this.Block_Address);
 			this.TransferAPDU[4] = 0;
+			this.SEL_SYSTEM_CONFIG_PAGE[0] = 255;
+			this.SEL_SYSTEM_CONFIG_PAGE[4] = 3;
+			this.SEL_SYSTEM_CONFIG_PAGE[5] = 192;
+			this.SEL_SYSTEM_CONFIG_PAGE[6] = 1;
+			this.ReaderSNAPDU[0] = 255;
+			this.ReaderSNAPDU[4] = 3;
+			this.ReaderSNAPDU[5] = 193;
+			this.ReaderSNAPDU[7] = 8;
+			this.ReaderSN8ToFAPDU[0] = 255;
+			this.ReaderSN8ToFAPDU[4] = 3;
+			this.ReaderSN8ToFAPDU[5] = 193;
+			this.ReaderSN8ToFAPDU[6] = 8;
+			this.ReaderSN8ToFAPDU[7] = 8;
+			this.SendAPDU[0] = 255;
+			this.SendAPDU[4] = 3;
+			this.SendAPDU[5] = 194;
+			this.SendAPDU[7] = checked((byte)this.UserMemory_Pages_Len);
 			this.Text_Eng[0] = "The Range Of MAC Address - From :";
 			this.Text_Eng[1] = "To";
 			this.Text_Eng[2] = "The Quantity of MAC address : ";
@@ -493,6 +510,126 @@ namespace NFC_Master_WiFi_NFC_Writer
 		{
 			if (this.DetectReadersProcessCounter == 0)
 				this.Action_Recording_Temp += "Reader " + Conversions.ToString(checked(ReadersTable.SelectedIndex + 1)) + " ( " + this.ReaderName[ReadersTable.SelectedIndex] + " ) is selected! \r\n";
+		}
+		public short UpdateReader()
+		{
+			int size = 0;
+			short count = 0;
+			ModWinsCard.SCardEstablishContext(ModWinsCard.SCARD_SCOPE_USER, IntPtr.Zero, IntPtr.Zero, ref this.hContext);
+			if (ModWinsCard.SCardListReaders(this.hContext, null, null, ref size) == ModWinsCard.SCARD_S_SUCCESS)
+			{
+				byte[] readers = new byte[size];
+				if (ModWinsCard.SCardListReaders(this.hContext, null, readers, ref size) == ModWinsCard.SCARD_S_SUCCESS)
+				{
+					string[] names = System.Text.Encoding.Default.GetString(readers, 0, size).Split(new char[1], StringSplitOptions.RemoveEmptyEntries);
+					count = checked((short)Math.Min(names.Length, this.ReaderName.Length));
+					Array.Copy(names, this.ReaderName, count);
+				}
+			}
+			if (count == 0)
+				Interaction.MsgBox(this.Text_MsgBox_Info[2] + this.Text_MsgBox_Info[3]);
+			return count;
+		}
+		public void SaveFile_Result(string text)
+		{
+			try
+			{
+				File.AppendAllText(DateTime.Now.ToString("yyyy-MM-dd") + ".txt", text);
+				this.Action_Recording_Temp = "";
+			}
+			catch (Exception ex)
+			{
+				ProjectData.SetProjectError(ex);
+				Interaction.MsgBox(this.Text_Result_Info[32]);
+				ProjectData.ClearProjectError();
+			}
+		}
+		// Sends a command to the reader through SCardControl: -1 when the reader doesn't take it, 1 when it answers other than 90 00.
+		private int Reader_Escape(byte[] command, int command_Len, byte[] reply, int reply_Len)
+		{
+			this.lpBytesReturned = 0;
+			if (ModWinsCard.SCardControl(this.hCard, this.dwControlCode, command, command_Len, reply, reply_Len, ref this.lpBytesReturned) != ModWinsCard.SCARD_S_SUCCESS)
+				return -1;
+			if (this.lpBytesReturned < 2 || reply[checked(this.lpBytesReturned - 2)] != 144 || reply[checked(this.lpBytesReturned - 1)] != 0)
+				return 1;
+			return 0;
+		}
+		public void Reader_Config_Click()
+		{
+			int protocol = 0;
+			this.ReaderType = 5;
+			this.SW_Enabled.Visible = true;
+			this.SW_Enabled.Text = this.Text_Result_Info[34];
+			if (ModWinsCard.SCardConnect(this.hContext, this.ReaderName[this.ReadersTable.SelectedIndex], ModWinsCard.SCARD_SHARE_DIRECT, ModWinsCard.SCARD_PROTOCOL_UNDEFINED, ref this.hCard, ref protocol) != ModWinsCard.SCARD_S_SUCCESS)
+			{
+				this.Action_Recording_Temp += this.Text_Result_Info[15] + "\r\n";
+				return;
+			}
+			int status = this.Reader_Escape(this.SEL_SYSTEM_CONFIG_PAGE, this.SEL_SYSTEM_CONFIG_PAGE_Len, this.ReceiveAPDU, this.ReceiveAPDU.Length);
+			if (status < 0)
+				this.Action_Recording_Temp += this.Text_Result_Info[21] + "\r\n";
+			else if (status > 0)
+				this.Action_Recording_Temp += this.Text_Result_Info[16] + "\r\n";
+			else if (this.Reader_Escape(this.ReaderSNAPDU, this.ReaderSNAPDU_Len, this.ReaderSN0To7Return, this.ReaderReturn_Len) != 0)
+				this.Action_Recording_Temp += this.Text_Result_Info[17] + "\r\n";
+			else if (this.Reader_Escape(this.ReaderSN8ToFAPDU, this.ReaderSNAPDU_Len, this.ReaderSN8ToFReturn, this.ReaderReturn_Len) != 0)
+				this.Action_Recording_Temp += this.Text_Result_Info[18] + "\r\n";
+			else
+			{
+				this.Action_Recording_Temp += this.Text_Result_Info[19] + "\r\n";
+				this.ReaderType = 3;
+			}
+			ModWinsCard.SCardDisconnect(this.hCard, ModWinsCard.SCARD_LEAVE_CARD);
+		}
+		public void Reader_Type_Verify()
+		{
+			int protocol = 0;
+			int status = -1;
+			if (ModWinsCard.SCardConnect(this.hContext, this.ReaderName[this.ReadersTable.SelectedIndex], ModWinsCard.SCARD_SHARE_DIRECT, ModWinsCard.SCARD_PROTOCOL_UNDEFINED, ref this.hCard, ref protocol) == ModWinsCard.SCARD_S_SUCCESS)
+			{
+				status = this.Reader_Escape(this.SendAPDU, 8, this.Read_All_UserMemory, this.Read_All_UserMemory_Len);
+				ModWinsCard.SCardDisconnect(this.hCard, ModWinsCard.SCARD_LEAVE_CARD);
+			}
+			this.Action_Recording_Temp += this.Text_Result_Info[status > 0 ? 20 : status < 0 ? 12 : 13] + "\r\n";
+			this.AuthCode = BitConverter.ToString(this.Read_All_UserMemory, 0, this.Key_Len).Replace("-", "");
+			// A blank user memory reads FF; a reader that holds a key is licensed to the customer's name stored after it.
+			if (status == 0 && Operators.CompareString(this.AuthCode, new string('F', checked(this.Key_Len * 2)), false) != 0)
+			{
+				this.CustomerName_Len = this.Read_All_UserMemory[this.Key_Len];
+				this.CustomerName = System.Text.Encoding.Default.GetString(this.Read_All_UserMemory, checked(this.Key_Len + 1), this.CustomerName_Len);
+				this.ReaderType = 0;
+				this.SW_Enabled.Text = this.Text_Result_Info[35] + this.CustomerName;
+			}
+			else
+				this.Action_Recording_Temp += this.Text_Result_Info[33] + "\r\n";
+		}
+		public void NTAG_Button_Click(object sender, EventArgs e)
+		{
+			this.CardType_Item_Selected = 1;
+			My.MyProject.Forms.NTAGWriteForm.TopLevel = false;
+			My.MyProject.Forms.NTAGWriteForm.Dock = DockStyle.Fill;
+			this.Card_Container.Controls.Add(My.MyProject.Forms.NTAGWriteForm);
+			My.MyProject.Forms.NTAGWriteForm.Show();
+		}
+		public void MAC_Addr_Check_Click(object sender, EventArgs e)
+		{
+			long first = 0;
+			long last = 0;
+			string message = "";
+			foreach (string group in Strings.Split(this.MAC_Addr_From.Text + ":" + this.MAC_Addr_To.Text, ":"))
+				if (group.Length != 2)
+					message = this.Text_Info[5];
+			if (message.Length == 0 && (Strings.Split(this.MAC_Addr_From.Text, ":").Length != 6 || Strings.Split(this.MAC_Addr_To.Text, ":").Length != 6
+				|| !long.TryParse(Strings.Replace(this.MAC_Addr_From.Text, ":", ""), System.Globalization.NumberStyles.AllowHexSpecifier, null, out first)
+				|| !long.TryParse(Strings.Replace(this.MAC_Addr_To.Text, ":", ""), System.Globalization.NumberStyles.AllowHexSpecifier, null, out last) || last < first))
+				message = this.Text_Info[6];
+			if (message.Length != 0)
+			{
+				Interaction.MsgBox(message);
+				this.NumberOfMAC.Text = this.Text_Info[4];
+			}
+			else
+				this.NumberOfMAC.Text = this.Text_Info[2] + Conversions.ToString(checked(last - first + 1));
 		}
 	    }
 }
