@@ -133,6 +133,7 @@ namespace NFC_Master_WiFi_NFC_Writer
 			this.TransferAPDU[2] = 0;
 			this.TransferAPDU[3] = checked((byte)this.Block_Address);
 			this.TransferAPDU[4] = 0;
+			// Reader commands through SCardControl, FF 00 00 00 03 INS P1 P2: C0 selects page P1 (1: configuration), C1 reads P2 configuration bytes from P1, C2 reads P2 user memory pages from P1.
 			this.SEL_SYSTEM_CONFIG_PAGE[0] = 255;
 			this.SEL_SYSTEM_CONFIG_PAGE[4] = 3;
 			this.SEL_SYSTEM_CONFIG_PAGE[5] = 192;
