@@ -100,8 +100,8 @@ public class Form1Tests : IDisposable
     [Fact]
     public void ReaderWithoutKey_LeavesTheProgramATrial()
     {
-        Form1 form = null;
-        string logged = Logged(() => form = this.Start(null));
+        Form1 form = this.Start(null);
+        string logged = Logged(form.DetectReaders.PerformClick);
         Assert.True(form.SW_Enabled.Visible);
         Assert.Equal("使用上限: 5 次", form.SW_Enabled.Text);
         Assert.Contains(form.Text_Result_Info[19] + "\r\n" + form.Text_Result_Info[13] + "\r\n" + form.Text_Result_Info[33], logged);
