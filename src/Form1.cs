@@ -439,7 +439,7 @@ namespace NFC_Master_WiFi_NFC_Writer
 			this.SW_Enabled.Text = text_type_result[34];
 			My.MyProject.Forms.NTAGWriteForm.Device_Name_Label.Text = this.Text_Info[7];
 			My.MyProject.Forms.NTAGWriteForm.BT_MAC_Addr.Text = this.Text_Info[8];
-			My.MyProject.Forms.NTAGWriteForm.Network_BSSID_Label.Text = this.Text_Info[9];
+			My.MyProject.Forms.NTAGWriteForm.Network_Key_Label.Text = this.Text_Info[9];
 			My.MyProject.Forms.NTAGWriteForm.Auth_Label.Text = this.Text_Info[17];
 			My.MyProject.Forms.NTAGWriteForm.Encr_Label.Text = this.Text_Info[18];
 			My.MyProject.Forms.NTAGWriteForm.Avai_Network_Label.Text = this.Text_Info[19];
