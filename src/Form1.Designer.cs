@@ -10,7 +10,7 @@ namespace NFC_Master_WiFi_NFC_Writer
     public partial class Form1 : System.Windows.Forms.Form
     {
         private IContainer components;
-        private int INFINITE, lpBytesReturned, FindAddressIndex, Block_Address, dwControlCode, DectetReaderClickCounter, UIDGetClickCounter;
+        private int INFINITE, lpBytesReturned, FindAddressIndex, Block_Address, dwControlCode, DetectReaderClickCounter, UIDGetClickCounter;
         private int DetectReadersProcessCounter, LEDBUZSharedTestCounter, LEDBUZDirectTestCounter, UpdateReaderCounter, TerminateCardConnectionCounter;
         private int ConnectReaderCounter, GetDataCounter, APDUCommandCounter, CardCheckClickCounter, ReadCardClickCounter, WriteCardClickCounter;
         private int AuthenticationClickCounter, IncreValueClickCounter, DecValueClickCounter, InitValueClickCounter, ReadersTable_SelectedIndexChangedCounter;
@@ -22,7 +22,7 @@ namespace NFC_Master_WiFi_NFC_Writer
         private bool CardActiveFlag, Reader_ON;
         private byte[] SendAPDU, SendLEDBUZCOM, ReadBinaryAPDU, WriteBinaryAPDU, TransferAPDU, UIDGetAPDU, ReceiveAPDU, Read_All_UserMemory, CardATR;
         private byte[] SEL_SYSTEM_CONFIG_PAGE, ReaderSNAPDU, ReaderSN8ToFAPDU, ReaderSN0To7Return, ReaderSN8ToFReturn;
-        private int[] NTAG_TYpe_Name_Code;
+        private int[] NTAG_Type_Name_Code;
         private string[] ReaderName, NTAG_Type_Name, Text_Eng, Text_Cht, Text_Chs, Text_MsgBox_Eng, Text_MsgBox_Cht, text_MsgBox_Chs;
         private string[] Text_Result_Eng, Text_Result_Cht, text_Result_Chs;
         internal string[] Text_Info, Text_MsgBox_Info, Text_Result_Info;

@@ -28,7 +28,7 @@ namespace NFC_Master_WiFi_NFC_Writer
 			this.Block_Address = 1;
 			this.ReceiveAPDU = new byte[17];
 			this.dwControlCode = 3225264;
-			this.DectetReaderClickCounter = 0;
+			this.DetectReaderClickCounter = 0;
 			this.UIDGetClickCounter = 0;
 			this.DetectReadersProcessCounter = 0;
 			this.LEDBUZSharedTestCounter = 0;
@@ -63,7 +63,7 @@ namespace NFC_Master_WiFi_NFC_Writer
 			this.CardATR = new byte[32];
 			this.MifareBlockByteLen = 16;
 			this.NTAG_Type_Name = new string[8] {"NXP NTAG 203", "NXP NTAG 210", "NXP NTAG 212", "NXP NTAG 213", "NXP NTAG 215", "NXP NTAG 216", "NXP ULC MF0ICU2", "Fudan FM11NT020"};
-			this.NTAG_TYpe_Name_Code = new int[8] {Conversions.ToInteger("203"), Conversions.ToInteger("210"), Conversions.ToInteger("212"), Conversions.ToInteger("213"), Conversions.ToInteger("215"), Conversions.ToInteger("216"), Conversions.ToInteger("2"), Conversions.ToInteger("020")};
+			this.NTAG_Type_Name_Code = new int[8] {Conversions.ToInteger("203"), Conversions.ToInteger("210"), Conversions.ToInteger("212"), Conversions.ToInteger("213"), Conversions.ToInteger("215"), Conversions.ToInteger("216"), Conversions.ToInteger("2"), Conversions.ToInteger("020")};
 			this.Text_Eng = new string[20];
 			this.Text_Cht = new string[20];
 			this.Text_Chs = new string[20];
