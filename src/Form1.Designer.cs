@@ -29,8 +29,7 @@ namespace NFC_Master_WiFi_NFC_Writer
         private string AuthCode, UID, CustomerName, filedirectory;
         internal string AboutDescription, Action_Recording_Temp;
         private DirectoryInfo Folder_Path;
-        private object OriginalColor;
-        private System.Drawing.Color S50_B_Color;
+        private System.Drawing.Color OriginalColor, S50_B_Color;
         private IntPtr hContext, hCard;
         internal Button DetectReaders, Run_NTAG, ReadCardAll, NTAG_Button, MAC_Addr_Check;
         internal ComboBox ReadersTable, IntervalSelection, RequiredNTAG_Type;

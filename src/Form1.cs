@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Runtime.Versioning;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
@@ -63,7 +62,7 @@ namespace NFC_Master_WiFi_NFC_Writer
 			this.CardATR = new byte[32];
 			this.MifareBlockByteLen = 16;
 			this.NTAG_Type_Name = new string[8] {"NXP NTAG 203", "NXP NTAG 210", "NXP NTAG 212", "NXP NTAG 213", "NXP NTAG 215", "NXP NTAG 216", "NXP ULC MF0ICU2", "Fudan FM11NT020"};
-			this.NTAG_Type_Name_Code = new int[8] {Conversions.ToInteger("203"), Conversions.ToInteger("210"), Conversions.ToInteger("212"), Conversions.ToInteger("213"), Conversions.ToInteger("215"), Conversions.ToInteger("216"), Conversions.ToInteger("2"), Conversions.ToInteger("020")};
+			this.NTAG_Type_Name_Code = new int[8] {203, 210, 212, 213, 215, 216, 2, 20};
 			this.Text_Eng = new string[20];
 			this.Text_Cht = new string[20];
 			this.Text_Chs = new string[20];
@@ -423,8 +422,8 @@ namespace NFC_Master_WiFi_NFC_Writer
 			RequiredNTAG_Type.SelectedIndex = 3;
 			this.Result = Conversions.ToInteger(this.DetectReaders_Click(DetectReaders, new EventArgs()));
 			Test_Manual_Button.Checked = true;
-			NTAG_Button_Click(RuntimeHelpers.GetObjectValue(sender), e);
-			this.MAC_Addr_Check_Click(RuntimeHelpers.GetObjectValue(sender), e);
+			NTAG_Button_Click(sender, e);
+			this.MAC_Addr_Check_Click(sender, e);
 		}
 	private void Change_Text_Info(string[] text_type, string[] text_type_Msg, string[] text_type_result)
 		{
@@ -465,9 +464,9 @@ namespace NFC_Master_WiFi_NFC_Writer
 			ReadersTable.Enabled = true;
 			this.Shared_Mode_Panel.Enabled = true;
 			this.UID_Info_Label.Text = this.Text_Result_Info[2];
-			this.UID_Info_Label.BackColor = this.OriginalColor == null ? default(System.Drawing.Color) : (System.Drawing.Color)this.OriginalColor;
+			this.UID_Info_Label.BackColor = this.OriginalColor;
 			this.ReadCardResult.Text = "";
-			this.ReadCardResult.BackColor = this.OriginalColor == null ? default(System.Drawing.Color) : (System.Drawing.Color)this.OriginalColor;
+			this.ReadCardResult.BackColor = this.OriginalColor;
 			this.ReaderCounter = Conversions.ToShort(this.ReadersDetect());
 			if (this.ReaderCounter != 0)
 			{
@@ -498,7 +497,7 @@ namespace NFC_Master_WiFi_NFC_Writer
 			{
 				int num = checked(this.ReaderCounter - 1);
 				for (int index = 0; index <= num; index = checked(index + 1))
-				this.ReadersTable.Items.Add((object) this.ReaderName[index]);
+				this.ReadersTable.Items.Add(this.ReaderName[index]);
 				ReadersTable.SelectedIndex = 0;
 			}
 			else
