@@ -148,17 +148,17 @@ namespace NFC_Master_WiFi_NFC_Writer
         private void AboutInfo_Verify()
         {
             string applicationTitle;
-            if (!string.IsNullOrEmpty(NFC_Master_WiFi_NFC_Writer.My.MyProject.Application.Info.Title))
+            if (!string.IsNullOrEmpty(My.MyProject.Application.Info.Title))
             {
-                applicationTitle = NFC_Master_WiFi_NFC_Writer.My.MyProject.Application.Info.Title;
+                applicationTitle = My.MyProject.Application.Info.Title;
             }
             else
             {
-                applicationTitle = Path.GetFileNameWithoutExtension(NFC_Master_WiFi_NFC_Writer.My.MyProject.Application.Info.AssemblyName);
+                applicationTitle = Path.GetFileNameWithoutExtension(My.MyProject.Application.Info.AssemblyName);
             }
             if (ReaderType != 0)
             {
-                AboutDescription = NFC_Master_WiFi_NFC_Writer.My.MyProject.Application.Info.Description;
+                AboutDescription = My.MyProject.Application.Info.Description;
             }
             else
             {
